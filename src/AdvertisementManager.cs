@@ -74,6 +74,7 @@ public class AdvertisementManager : MonoBehaviour
 	//Video Ads
 	public void showVideoAD()
 	{
+		StartCoroutine (WaitForAd ());
 		videoAD.ShowAd (string.Empty);
 	}
 	public void showBannerAd(admobAds.adType type){

@@ -89,7 +89,7 @@ public class DailyBonusZalvoVo : MonoBehaviour {
 
 		PlayerPrefs.SetInt (Daily_Bonus_Index, dailyBonusIndex);
 		PlayerPrefs.Save ();
-		if (dailyBonusIndex < DBitemsCount && timeLeft.Hours >= hoursSlots [dailyBonusIndex])
+		if (dailyBonusIndex < DBitemsCount && timeLeft.TotalHours >= hoursSlots [dailyBonusIndex])
 		{
 			PlayerPrefs.SetString(GAME_LAST_OPENED,currentTime.ToString());
 			Singleton<InAppPurchases> .Instance.itemToUnlockTexture = itemsTextures [dailyBonusIndex];

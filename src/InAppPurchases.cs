@@ -102,6 +102,7 @@ public class InAppPurchases : Singleton<InAppPurchases>
 
     public void restorePurchases()
     {
+        Purchaser.Instance.RestorePurchases();
     }
 
     /// <summary>

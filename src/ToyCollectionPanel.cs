@@ -85,15 +85,15 @@ public class ToyCollectionPanel : BasePanel
 		{
 			coloredToys[9].SetActive(true);
 		}
-		else if(Singleton<GameManager>.Instance.Toy11)
+		if(Singleton<GameManager>.Instance.Toy11)
 		{
 			coloredToys[10].SetActive(true);
 		}
-		else if(Singleton<GameManager>.Instance.Toy12)
+		if(Singleton<GameManager>.Instance.Toy12)
 		{
 			coloredToys[11].SetActive(true);
 		}
-		else if(Singleton<GameManager>.Instance.Toy13)
+		if(Singleton<GameManager>.Instance.Toy13)
 		{
 			coloredToys[12].SetActive(true);
 		}
@@ -102,7 +102,7 @@ public class ToyCollectionPanel : BasePanel
 		{
 			coloredToys[13].SetActive(true);
 		}
-		else if(Singleton<GameManager>.Instance.Toy15)
+		if(Singleton<GameManager>.Instance.Toy15)
 		{
 			coloredToys[14].SetActive(true);
 		}

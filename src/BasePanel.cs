@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// The script on the root of each panel that GameNavigationController opens.
+/// </summary>
+public class BasePanel : MonoBehaviour {
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// The player object that GameManager can hold.
+/// </summary>
+public class Player : MonoBehaviour {
+}
