@@ -33,7 +33,6 @@ public class GameNavigationController : MonoBehaviour {
 	public GameObject[] panelPrefabs;
 
 	private List<GameObject> openPanels = new List<GameObject>();
-	private List<GameState> openStates = new List<GameState>();
 
 	public static GameNavigationController Instance
 	{
@@ -55,14 +54,12 @@ public class GameNavigationController : MonoBehaviour {
 		GameObject panel = Instantiate(panelPrefabs[(int)state], transform);
 		panel.name = state.ToString();
 		openPanels.Add(panel);
-		openStates.Add(state);
 	}
 
 	public void PopMenu () {
 		int top = openPanels.Count - 1;
 		GameObject panel = openPanels[top];
 		openPanels.RemoveAt(top);
-		openStates.RemoveAt(top);
 		Destroy(panel);
 	}
 
@@ -70,7 +67,7 @@ public class GameNavigationController : MonoBehaviour {
 	/// Pops until that state is on top, or until nothing is left when it is not open.
 	/// </summary>
 	public void PopMenuToState (GameState state) {
-		while (openStates.Count > 0 && openStates[openStates.Count - 1] != state)
+		while (openPanels.Count > 0 && openPanels[openPanels.Count - 1].name != state.ToString())
 		{
 			PopMenu();
 		}
