@@ -111,6 +111,8 @@ public class AdvertisementManager : MonoBehaviour
     }
 
     public void hideBannerAD(admobAds.adType type){
+        if (IsAdsFree)
+            return;
 		foreach(admobBanners ad in bannerADS)
 		{
 			if (bannerADS.Length > 1) {

@@ -97,10 +97,10 @@ public class DailyBonusZalvoVo : MonoBehaviour {
 			Invoke ("PushCongratsPopup", 2);
 			if(dailyBonusIndex < DBitemsCount - 1)
 			{
-				ScheduleDailyBonusNotification ("Congratulations", "You have just unlocked " + itemsName [dailyBonusIndex] + " Play " + Constants.GAME_NAME + " daily to unlock more items", hoursSlots [dailyBonusIndex]);
-				dailyBonusIndex++;
-				PlayerPrefs.SetInt (Daily_Bonus_Index, dailyBonusIndex);
+				ScheduleDailyBonusNotification ("Congratulations", "You have just unlocked " + itemsName [dailyBonusIndex + 1] + " Play " + Constants.GAME_NAME + " daily to unlock more items", hoursSlots [dailyBonusIndex + 1]);
 			}
+			dailyBonusIndex++;
+			PlayerPrefs.SetInt (Daily_Bonus_Index, dailyBonusIndex);
 		}
 	}
 
@@ -113,7 +113,7 @@ public class DailyBonusZalvoVo : MonoBehaviour {
 	{
 		int savedIndex = PlayerPrefs.GetInt (Daily_Bonus_Index);
 
-		if (savedIndex < DBitemsCount)
+		if (savedIndex <= DBitemsCount)
 		{
 			for(int i=0; i<savedIndex; i++)
 			{

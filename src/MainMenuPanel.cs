@@ -8,8 +8,8 @@ public class MainMenuPanel : BasePanel {
 	public GameObject soundOff;
 	
 	/// <summary>
-	/// Starts true and is not read from AudioListener.volume, so the first click always mutes, even
-	/// if the icons say sound is already off.
+	/// Starts true, and Start sets it false when AudioListener.volume is already 0, so the first
+	/// click matches the icons.
 	/// </summary>
 	private bool isPressed=true;
 	
@@ -24,6 +24,7 @@ public class MainMenuPanel : BasePanel {
 		{
 			soundOff.SetActive(true);
 			soundOn.SetActive(false);
+			isPressed=false;
 		}
 		else
 		{

@@ -128,6 +128,7 @@ public class SoundManager : Singleton<SoundManager> {
 
 		if(endGameBGSound){
 			gameObject.GetComponent<AudioSource>().clip=endGameBGSound;
+			gameObject.GetComponent<AudioSource>().Play();
 		}
 	}
 
@@ -196,10 +197,11 @@ public class SoundManager : Singleton<SoundManager> {
 
 	public void PlayMuteSound(){
 
-		// Mute touches only this object's AudioSource. The in-game loop sources are separate
-		// components and keep their own state.
+		// Mute touches this object's AudioSource and the in-game loop source that plays the
+		// action sounds.
 		isSound = false;
 		gameObject.GetComponent<AudioSource>().mute=true;
+		inGameLoopAudioSource.mute=true;
 
 
 	}
@@ -208,6 +210,7 @@ public class SoundManager : Singleton<SoundManager> {
 
 		isSound = true;
 		gameObject.GetComponent<AudioSource>().mute=false;
+		inGameLoopAudioSource.mute=false;
 
 
 	}

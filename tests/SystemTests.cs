@@ -29,6 +29,17 @@ public class SystemTests : GameTest
         Assert.True(Singleton<GameManager>.Instance.ribbonDictionary["13"].isLocked);
         Wait(2);
         Assert.Equal(new[] { "MainMenu" }, Panels());
+
+        // The last item is unlocked too, and its popup comes once.
+        foreach (string item in new[] { "Ribbon_13", "Sticker_9", "Jewelry_19", "Ribbon_12" })
+            PlayerPrefs.SetInt(item, 0);
+        PlayerPrefs.SetString("GameLastOpened", DateTime.Now.AddHours(-25).ToString());
+        Restart();
+        Assert.False(Singleton<GameManager>.Instance.stickerDictionary["8"].isLocked);
+        PlayerPrefs.SetString("GameLastOpened", DateTime.Now.AddHours(-25).ToString());
+        Restart();
+        Wait(2);
+        Assert.Equal(new[] { "MainMenu" }, Panels());
     }
 
     [Fact]
@@ -66,8 +77,10 @@ public class SystemTests : GameTest
         Assert.DoesNotContain("ad:", Output());
 
         Start();
-        Assert.DoesNotContain("ad:", Output());
-        Assert.DoesNotContain("Requesting interstitial", Output());
+        Tap("checking", "hideBanner");
+        string output = Output();
+        Assert.DoesNotContain("ad:", output);
+        Assert.DoesNotContain("Requesting interstitial", output);
     }
 
     [Fact]
