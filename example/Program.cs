@@ -12,9 +12,7 @@ public static class Program
 {
     public static void Main()
     {
-        Scene.Build();
-        PlayerLoop.RunFrame();
-        PlayerLoop.RunFrame();
+        Scene.Load();
         while (true)
         {
             Console.Write(string.Join(" > ", Scene.OpenPanels().Select(p => p.name)) + "> ");
@@ -60,7 +58,11 @@ public static class Program
             GameObject target = Find(words[0]);
             if (!target) return;
             if (words.Length == 2) target.SendMessage(words[1]);
-            else if (Find(words[2])) target.SendMessage(words[1], Find(words[2]));
+            else
+            {
+                GameObject argument = Find(words[2]);
+                if (argument) target.SendMessage(words[1], argument);
+            }
         }
         else
         {

@@ -15,7 +15,7 @@ public static class Scene
     static GameObject prefabs;
 
     /// <summary>Builds the scene; its objects wake in the order they are made, as a loaded scene's do.</summary>
-    public static void Build()
+    static void Build()
     {
         List<GameObject> roots = new List<GameObject>();
         GameObject Root(string name)
@@ -90,6 +90,17 @@ public static class Scene
         Root("checking").AddComponent<checking>().admn = ads;
 
         foreach (GameObject root in roots) root.SetActive(true);
+    }
+
+    /// <summary>
+    /// Builds the scene and runs its first two frames: the Starts of the scene's objects, then those of
+    /// the MainMenu that GameNavigationController's Start opens.
+    /// </summary>
+    public static void Load()
+    {
+        Build();
+        PlayerLoop.RunFrame();
+        PlayerLoop.RunFrame();
     }
 
     /// <summary>The open panels, bottom first.</summary>

@@ -29,9 +29,7 @@ public abstract class GameTest : IDisposable
         PlayerLoop.Reset();
         foreach (string field in new[] { "m_StoreController", "m_StoreExtensionProvider" })
             typeof(Purchaser).GetField(field, BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-        Scene.Build();
-        PlayerLoop.RunFrame();
-        PlayerLoop.RunFrame();
+        Scene.Load();
     }
 
     /// <summary>Quit (PlayerPrefs saved, as the host does) and start again.</summary>
