@@ -41,7 +41,7 @@ public class Lotion : MonoBehaviour
             lotionBottleParent.GetComponent<UIDragObject>().enabled = false;
             lotionBottleParent.GetComponent<BoxCollider>().enabled = false;
             lotionBottleParent.GetComponent<ToolController>().enabled = false;
-            base.GetComponent<BoxCollider>().enabled = false;
+            GetComponent<BoxCollider>().enabled = false;
             TweenPosition.Begin(lotionBottleParent, 1.0f, lotionOtherObj.transform.position, true);
             // Invoke finds each step by its method name string, so renaming a step method silently
             // breaks the chain.
@@ -52,7 +52,7 @@ public class Lotion : MonoBehaviour
 
     void OnTweenRotate()
     {
-        base.GetComponent<TweenRotation>().PlayForward();
+        GetComponent<TweenRotation>().PlayForward();
         Invoke("OnDropEnable", 1.0f);
     }
 
@@ -71,7 +71,7 @@ public class Lotion : MonoBehaviour
 
     void OnBottleBack()
     {
-        base.GetComponent<TweenRotation>().PlayReverse();
+        GetComponent<TweenRotation>().PlayReverse();
         lotionBottleParent.GetComponent<ToolController>().enabled = true;
     }
 }
