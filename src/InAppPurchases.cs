@@ -39,12 +39,11 @@ public class InAppPurchases : Singleton<InAppPurchases>
 
     private void OnTransactionsRestored(bool isRestored)
     {
-        var restored = true;
         if (!isRestored)
         {
             Debug.Log("Unibill OnTransactionsRestored FAILED");
         }
-        else if (isRestored == restored)
+        else if (isRestored)
         {
             Debug.Log("Unibill OnTransactionsRestored SUCCESS");
         }
