@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 using State = GameNavigationController.GameState;
 
-/// <summary>Jobs 1, 2, 3 and 11: start-up, the sound toggle, the menu's panels, rate us.</summary>
+/// <summary>Start-up, the sound toggle, the menu's panels, rate us.</summary>
 public class MenuTests : GameTest
 {
     [Fact]

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 4 to 8: selection, washing, decoration, hatching and the final screen, the toy collection.</summary>
+/// <summary>Selection, washing, decoration, hatching and the final screen, the toy collection.</summary>
 public class PlayTests : GameTest
 {
     [Fact]

@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 12 to 15: the daily bonus, ads and ads-free mode, pause, what lasts across a restart.</summary>
+/// <summary>The daily bonus, ads and ads-free mode, pause, what lasts across a restart.</summary>
 public class SystemTests : GameTest
 {
     [Fact]

@@ -4,7 +4,7 @@ using UnityEngine.Advertisements;
 using UnityEngine.Purchasing;
 using Xunit;
 
-/// <summary>Jobs 9 and 10: the watch-video popup and its rewards, the store's purchase and restore.</summary>
+/// <summary>The watch-video popup and its rewards, the store's purchase and restore.</summary>
 public class UnlockTests : GameTest
 {
     void OpenLockedJewelry()
