@@ -43,7 +43,7 @@ public class InAppPurchases : Singleton<InAppPurchases>
         {
             Debug.Log("Unibill OnTransactionsRestored FAILED");
         }
-        else if (isRestored)
+        else
         {
             Debug.Log("Unibill OnTransactionsRestored SUCCESS");
         }
