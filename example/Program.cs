@@ -83,11 +83,7 @@ public static class Program
     static GameObject Search(Transform t, string[] path)
     {
         if (!t.gameObject.activeSelf) return null;
-        Transform at = t;
-        bool match = true;
-        for (int i = path.Length - 1; i >= 0 && match; i--, at = at ? at.parent : null)
-            match = at && at.name == path[i];
-        if (match) return t.gameObject;
+        if (Runtime.IsAt(t, path)) return t.gameObject;
         foreach (Transform child in t)
         {
             GameObject found = Search(child, path);
